@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="DataComm.aspx.cs" Inherits="Action_DataComm" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="OutWord.aspx.cs" Inherits="Action_OutWord" %>

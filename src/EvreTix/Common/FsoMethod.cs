@@ -1,0 +1,11 @@
+namespace EvreTix.Common
+{
+    /// <summary>
+    /// What FileSystemObject.IsExist looks for.
+    /// </summary>
+    public enum FsoMethod
+    {
+        Folder,
+        File
+    }
+}
