@@ -333,7 +333,7 @@ public partial class Action_DataComm : System.Web.UI.Page
                 M_UserInfo mu = buser.GetLogin();
                 string filename = "/action/Secu/" + cid + "/" + mu.UserID + ".config";
                 M_CompSecretary mcom = DataSetToCompeteSecModel(filename);
-                if (mcom != null)
+                if (mcom != null && mcom.UserID > 0)
                 {
                     mcom.State = state;
                     CreateNewCompeteSec(mcom, filename);
