@@ -1,3 +1,5 @@
+// GetLogin and CheckLogin are the stand-in for the site's sign-in (see README): the user named by
+// the UserState cookie. The rest works on the UserInfo and Uinfo tables.
 using System.Web;
 using EvreTix.Common;
 using EvreTix.Model;
