@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 [Collection("site")]
@@ -82,14 +86,39 @@ public class DataCommTests
     }
 
     [Fact]
-    public void SubUnderTheNewRuleAddsTheExtraStepWhenTheCountReachesTimes()
+    public void SubUnderTheNewRuleAddsTheExtraStepAndChargeWhenTheCountReachesTimes()
     {
-        int user = site.AddUser();
-        int round = site.AddRound("AucExecType=1, Times=2, ComPeteCount=2, AddPrice=1, AddMShPrice=0.5");
+        int user = site.AddUser(), next = site.AddUser();
+        int round = site.AddRound("AucExecType=1, Times=2, ComPeteCount=2, AddPrice=1, AddMShPrice=0.5, AddMPointVal=3");
 
         Assert.Equal("8", Bid(round, user));
-
         Assert.Equal(11.5, Value("InitPrice", "Compete", round));
+        Assert.Equal(95.0, Value("DummyPurse", "UserInfo", user));
+
+        Assert.Equal("8", Bid(round, next));
+        Assert.Equal(12.5, Value("InitPrice", "Compete", round));
+        Assert.Equal(98.0, Value("DummyPurse", "UserInfo", next));
+    }
+
+    [Fact]
+    public void SubOnManyRoundsAtOnceKeepsEachInTheDirectory()
+    {
+        ServicePointManager.DefaultConnectionLimit = 25;
+        ThreadPool.SetMinThreads(25, 25);
+        int user = site.AddUser("DummyPurse=1000");
+        for (int wave = 0; wave < 6; wave++)
+        {
+            int[] rounds = new int[25];
+            for (int i = 0; i < rounds.Length; i++)
+            {
+                rounds[i] = site.AddRound();
+            }
+            Task<string>[] bids = rounds.Select(round => Task.Run(() => Bid(round, user))).ToArray();
+
+            Assert.All(bids, bid => Assert.Equal("8", bid.Result));
+            string directory = File.ReadAllText(site.Root + "/Action/ActionXml/Directory.config");
+            Assert.All(rounds, round => Assert.Contains("<ID>" + round + "</ID>", directory));
+        }
     }
 
     [Fact]

@@ -20,6 +20,7 @@ public partial class Action_DataComm : System.Web.UI.Page
     B_Group bgroup = new B_Group();
     B_OrderList border = new B_OrderList();
     B_PointRecord bpointre = new B_PointRecord();
+    static readonly object DirectoryLock = new object();
     protected void Page_Load(object sender, EventArgs e)
     {
         string Menu = Request.QueryString["menu"];
@@ -125,6 +126,8 @@ public partial class Action_DataComm : System.Web.UI.Page
             double chprice = 0;
             if (mcom != null && mcom.AucExecType == 1)//新规则
             {
+                chval = mcom.DepVal;
+                chprice = mcom.AddPrice;
                 if (mcom.Times == mcom.ComPeteCount)
                 {
                     chval = mcom.DepVal + mcom.AddMPointVal;
@@ -229,11 +232,11 @@ public partial class Action_DataComm : System.Web.UI.Page
                     {
                         if (mcom.AucType == 1)
                         {
-                            buser.UpdateUserPoint(gUserInfo.UserPoint - mcom.DepVal, gUserInfo.UserID);
+                            buser.UpdateUserPoint(gUserInfo.UserPoint - DataConverter.CLng(chval), gUserInfo.UserID);
                         }
                         else
                         {
-                            buser.MinusDummyPurse(gUserInfo.UserID, (double)mcom.DepVal);
+                            buser.MinusDummyPurse(gUserInfo.UserID, chval);
                             double cvalue = mcom.DepVal * (SiteConfig.UserConfig.MoneyExchangeDummyPurseByMoney / SiteConfig.UserConfig.MoneyExchangeDummyPurseByDummyPurse);
                             int crd = DataConverter.CLng(cvalue) * GetUserCredit();
                             int pva = GetUserPoint() * DataConverter.CLng(cvalue);
@@ -377,6 +380,7 @@ public partial class Action_DataComm : System.Web.UI.Page
         {
             int cid = DataConverter.CLng(Request.QueryString["id"]);
             M_Compete mcompete = bcompete.GetSelect(cid);
+            if (mcompete == null) { Response.End(); }
             mcompete.ComState = 2;
             M_UserInfo gUserInfo = buser.GetUserByUserID(mcompete.LastUserID);
             string gUserInfoName = "";
@@ -398,7 +402,7 @@ public partial class Action_DataComm : System.Web.UI.Page
         else if (!string.IsNullOrEmpty(Menu) && Menu == "GetTime")
         {
             string cid = Request.QueryString["id"];
-            if (cid != null && cid.Substring(cid.Length - 1) == ",")
+            if (!string.IsNullOrEmpty(cid) && cid.Substring(cid.Length - 1) == ",")
             {
                 cid = cid.Substring(0, cid.Length - 1);
             }
@@ -757,6 +761,7 @@ public partial class Action_DataComm : System.Web.UI.Page
     private void EditCompeteXML(EvreTix.Components.M_CompeteXml mcomplete, string fileName)
     {
         string Directoryfile = SiteConfig.SiteMapath() + "Action/ActionXml/Directory.config";
+        lock (DirectoryLock)//各期出价同时读写此目录文件
         if (FileSystemObject.IsExist(Directoryfile, FsoMethod.File))
         {
             DataSet newds = new DataSet("AcitionList");
