@@ -787,19 +787,19 @@ public partial class Action_DataComm : System.Web.UI.Page
                 {
                     if (dt.Rows[i]["ID"].ToString() == mcomplete.ID.ToString())
                     {
-                        DataRow aa = newdt.NewRow();
-                        aa["ID"] = mcomplete.ID.ToString();
-                        aa["AcitionFileName"] = mcomplete.CompeteXmlName;
-                        aa["ComState"] = mcomplete.ComState.ToString();
-                        aa["AutoAction"] = mcomplete.AutoAction.ToString();
-                        aa["BegionTime"] = mcomplete.BegionTime.ToString();
-                        aa["EndTime"] = mcomplete.EndTime.ToString();
-                        aa["isStarSec"] = mcomplete.isStarSec.ToString();
-                        aa["NodeID"] = mcomplete.NodeID.ToString();
-                        aa["FirstNodeID"] = mcomplete.FirstNodeID.ToString();
-                        aa["isbest"] = mcomplete.Isbest.ToString();
-                        aa["sales"] = mcomplete.Sales.ToString();
-                        newdt.Rows.Add(aa);
+                        DataRow editdr = newdt.NewRow();
+                        editdr["ID"] = mcomplete.ID.ToString();
+                        editdr["AcitionFileName"] = mcomplete.CompeteXmlName;
+                        editdr["ComState"] = mcomplete.ComState.ToString();
+                        editdr["AutoAction"] = mcomplete.AutoAction.ToString();
+                        editdr["BegionTime"] = mcomplete.BegionTime.ToString();
+                        editdr["EndTime"] = mcomplete.EndTime.ToString();
+                        editdr["isStarSec"] = mcomplete.isStarSec.ToString();
+                        editdr["NodeID"] = mcomplete.NodeID.ToString();
+                        editdr["FirstNodeID"] = mcomplete.FirstNodeID.ToString();
+                        editdr["isbest"] = mcomplete.Isbest.ToString();
+                        editdr["sales"] = mcomplete.Sales.ToString();
+                        newdt.Rows.Add(editdr);
                         isedit = true;
                     }
                     else
@@ -911,9 +911,9 @@ public partial class Action_DataComm : System.Web.UI.Page
     /// <summary>
     /// model转换到DataSet
     /// </summary>
-    /// <param name="comptexmlinfo"></param>
+    /// <param name="mcompsec"></param>
     /// <returns></returns>
-    private DataSet CompeteSecModelToDateset(M_CompSecretary comptexmlinfo)
+    private DataSet CompeteSecModelToDateset(M_CompSecretary mcompsec)
     {
         DataSet ds = new DataSet("M_CompSecretary");
         DataTable dt = new DataTable();
@@ -926,14 +926,14 @@ public partial class Action_DataComm : System.Web.UI.Page
         dt.Columns.Add("UserID", typeof(string));
         dt.Columns.Add("UserName", typeof(string));
         DataRow dr = dt.NewRow();
-        dr["ID"] = comptexmlinfo.ID.ToString();
-        dr["MaxPrice"] = comptexmlinfo.MaxPrice.ToString();
-        dr["SetTime"] = comptexmlinfo.SetTime.ToString();
-        dr["ShopID"] = comptexmlinfo.ShopID.ToString();
-        dr["State"] = comptexmlinfo.State.ToString();
-        dr["Times"] = comptexmlinfo.Times.ToString();
-        dr["UserID"] = comptexmlinfo.UserID.ToString();
-        dr["UserName"] = comptexmlinfo.UserName.ToString();
+        dr["ID"] = mcompsec.ID.ToString();
+        dr["MaxPrice"] = mcompsec.MaxPrice.ToString();
+        dr["SetTime"] = mcompsec.SetTime.ToString();
+        dr["ShopID"] = mcompsec.ShopID.ToString();
+        dr["State"] = mcompsec.State.ToString();
+        dr["Times"] = mcompsec.Times.ToString();
+        dr["UserID"] = mcompsec.UserID.ToString();
+        dr["UserName"] = mcompsec.UserName.ToString();
         dt.Rows.Add(dr);
         ds.Tables.Add(dt);
         return ds;
@@ -941,11 +941,11 @@ public partial class Action_DataComm : System.Web.UI.Page
     /// <summary>
     /// 生成新的XML文件
     /// </summary>
-    /// <param name="comptexmlinfo"></param>
+    /// <param name="mcompsec"></param>
     /// <param name="filePath"></param>
-    private void CreateNewCompeteSec(M_CompSecretary comptexmlinfo, string filePath)
+    private void CreateNewCompeteSec(M_CompSecretary mcompsec, string filePath)
     {
-        DataSet ds = CompeteSecModelToDateset(comptexmlinfo);
+        DataSet ds = CompeteSecModelToDateset(mcompsec);
         ds.WriteXml(SiteConfig.SiteMapath() + filePath);
     }
     #endregion
