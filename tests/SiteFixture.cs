@@ -104,23 +104,18 @@ public class SiteFixture : IDisposable
         Directory.Delete(work, true);
     }
 
-    private SqliteCommand Command(SqliteConnection conn, string sql, object[] values)
-    {
-        SqliteCommand cmd = new SqliteCommand(sql, conn);
-        for (int i = 0; i < values.Length; i++)
-        {
-            cmd.Parameters.AddWithValue("@p" + i, values[i]);
-        }
-        return cmd;
-    }
-
     /// <summary>Runs SQL on the site's database; values are @p0, @p1, ...</summary>
     public object Exec(string sql, params object[] values)
     {
         using (SqliteConnection conn = new SqliteConnection("Data Source=" + Root + "/App_Data/auction.db"))
         {
             conn.Open();
-            return Command(conn, sql, values).ExecuteScalar();
+            SqliteCommand cmd = new SqliteCommand(sql, conn);
+            for (int i = 0; i < values.Length; i++)
+            {
+                cmd.Parameters.AddWithValue("@p" + i, values[i]);
+            }
+            return cmd.ExecuteScalar();
         }
     }
 
